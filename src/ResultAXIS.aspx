@@ -1,0 +1,6 @@
+<%@ Page Inherits="ResultAXIS" %>
+<html>
+<body>
+    <div id="divTransactionStatus" runat="server"></div>
+</body>
+</html>

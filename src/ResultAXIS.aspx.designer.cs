@@ -1,0 +1,4 @@
+public partial class ResultAXIS
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl divTransactionStatus;
+}
