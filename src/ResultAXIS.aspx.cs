@@ -90,6 +90,7 @@ public partial class ResultAXIS : FT.BasePageUI
         catch (Exception ex)
         {
             FT.LogWriter.WriteLog("ResultAXIS.aspx", "GetBankRequestDetails", ex.ToString(), "PG");
+            throw;
         }
 
         return dsRequestDetails;
