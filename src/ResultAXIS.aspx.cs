@@ -42,7 +42,7 @@ public partial class ResultAXIS : FT.BasePageUI
             catch (Exception ex)
             {
                 FT.LogWriter.WriteLog("ResultAXIS.aspx", "Page_Load", ex.ToString(), "PG");
-                divTransactionStatus.InnerText = ex.Message.ToString();
+                divTransactionStatus.InnerText = ex.Message;
             }
         }
     }
