@@ -77,8 +77,7 @@ public partial class ResultAXIS : FT.BasePageUI
 
                     if (dsRequestDetails != null && dsRequestDetails.Tables.Count > 0)
                     {
-                        bool bResponseReceived = false;
-                        bResponseReceived = Convert.ToBoolean(dsRequestDetails.Tables[0].Rows[0]["bResponseRecd"]);
+                        bool bResponseReceived = Convert.ToBoolean(dsRequestDetails.Tables[0].Rows[0]["bResponseRecd"]);
                         if (bResponseReceived)
                             break;
                     }
